@@ -67,6 +67,7 @@ public class DisplayDialoge : MonoBehaviour
         rectTransform.anchoredPosition = new Vector2(beginX, -totalY[PageIndexLess20]);
         // Leaves a 30-unit gap below each bubble.
         totalY[PageIndexLess20] += (height + 30);
+        if (dialogPanel != null) dialogPanel.SendMessage("LittleUp");
     }
     public void SendName()
     {
