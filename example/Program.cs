@@ -20,7 +20,7 @@ GameObject Make(string name, GameObject parent)
 GameObject phone = new GameObject("phone");
 phone.SetActive(false);
 GameObject chat = Make("chat", phone);
-PanelSlidePhone panel = chat.AddComponent<PanelSlidePhone>();
+chat.AddComponent<PanelSlidePhone>();
 GameObject content = Make("content", chat);
 DisplayDialoge Box(string name, float beginX)
 {
