@@ -31,7 +31,7 @@ public class ReadCsv : MonoBehaviour {
         for (int i = 1; i < lines.Length; i++)
         {
             string[] row = lines[i].Split(',');
-            if (!rows.ContainsKey(row[0])) rows.Add(row[0], row);
+            rows.TryAdd(row[0], row);
         }
     }
 }
