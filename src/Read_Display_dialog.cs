@@ -38,7 +38,7 @@ using UnityEngine.UI;
             if (words == "") return true;
             string[] s = words.Split(';');
             if (s[0] == "over") return false;
-            if (s.Length > 2 && s[1]=="*")
+            if (s.Length > 3 && s[1]=="*")
             {
                 Debug.Log(s[2]);
                 switch (s[2])

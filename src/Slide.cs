@@ -109,6 +109,11 @@ public class Slide : MonoBehaviour
                     // Cleared after Stop so the next touch starts as a possible click.
                     drag = false;
                         break;
+                case TouchPhase.Canceled:
+                    // A touch the system cancels is no click, but ends the swipe as Ended does.
+                    currentVector = SlideVector.nullVector;
+                    drag = false;
+                    break;
             }
         }
     }

@@ -40,6 +40,8 @@ public class TextAutoFade : MonoBehaviour
         if (gameObject.activeInHierarchy && !auto && !fadeout) StartCoroutine("FadeOut");
         // Restores full alpha so the text is not left half-faded.
         beFade.color = transColor + new Color(0, 0, 0, originA);
+        // Deactivation stops the fade coroutines, so their flags are cleared for the next OnEnable.
+        if (!gameObject.activeInHierarchy) fadein = fadeout = false;
 
     }
 
@@ -60,10 +62,8 @@ public class TextAutoFade : MonoBehaviour
         }
         fadein = true;
         float t=0;
-        // The fade runs a fixed frame count of 60 / fadeSpeed. With 2 that is 30 frames, about
-        // half a second at 60 fps.
-        int time = (int)(60 / fadeSpeed);
-        for (int i = 0; i < time; i += 1)
+        // The fade runs for 1 / fadeSpeed seconds at any frame rate: half a second with 2.
+        for (float i = 0; i < 1 / fadeSpeed; i += Time.deltaTime)
         {
             // Alpha rises by deltaTime × fadeSpeed until it reaches originA, possibly overshooting
             // by one step.
@@ -88,8 +88,7 @@ public class TextAutoFade : MonoBehaviour
             StopCoroutine("FadeIn");
         fadeout = true;
         float alpha = originA;
-        int time = (int)(60 / fadeSpeed);
-        for (int i = 0; i < time; i += 1)
+        for (float i = 0; i < 1 / fadeSpeed; i += Time.deltaTime)
         {
             alpha -= Time.deltaTime * fadeSpeed;
             beFade.color = transColor + new Color(0, 0, 0, alpha);

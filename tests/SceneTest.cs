@@ -46,7 +46,7 @@ public abstract class SceneTest : System.IDisposable
         Run(1);
     }
 
-    protected static void Run(int frames) => Object.RunFrames(frames);
+    protected static void Run(int frames, float deltaTime = 1 / 60f) => Object.RunFrames(frames, deltaTime);
 
     /// <summary>Each bubble under content: text, x, y, width, height.</summary>
     protected static (string, float, float, float, float)[] Bubbles(GameObject content) =>

@@ -113,6 +113,22 @@ public class ScreenTests : SceneTest
     }
 
     [Fact]
+    public void TextFadesFullyAt120FpsAndAgainAfterBeingHiddenMidFade()
+    {
+        Text text = Fading(true);
+        root.SetActive(true);
+        Run(20, 1 / 120f);
+        text.gameObject.SetActive(false);
+        text.gameObject.SetActive(true);
+        Run(40, 1 / 120f);
+        Assert.InRange(text.color.a, 0.3f, 0.6f);
+        Run(40, 1 / 120f);
+        Assert.InRange(text.color.a, 0.799f, 0.84f);
+        Run(130, 1 / 120f);
+        Assert.False(text.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void BlackScreenFadesAndHeartLineHidesAndShows()
     {
         Image black = Add<Image>("black");
