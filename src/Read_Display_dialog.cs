@@ -24,9 +24,9 @@ using UnityEngine.UI;
             StartCoroutine("AutoDisplay");
         }
 
-        string Say(string beginID, string who)
+        string Say(string id, string who)
         {
-            return GetStringByIdAndName(beginID, who);
+            return GetStringByIdAndName(id, who);
         }
 
         /// <summary>

@@ -59,8 +59,7 @@ public class Transition : MonoBehaviour {
             // At fadeOutSpeed 1 the screen goes opaque in about 0.5 s. BlackFadeIn at fadeInSpeed
             // 1 clears it in about 1 s after a 0.1 s wait.
             alpha += Time.deltaTime * 2f * fadeOutSpeed;
-            Color newColor = new Color(0f, 0f, 0f, alpha) + originTranspColor;
-            black.color = newColor;
+            black.color = new Color(0f, 0f, 0f, alpha) + originTranspColor;
             timer1++;
             // Frame cap of 1000 in case deltaTime stays near zero.
             if (timer1 > 1000) break;
@@ -75,8 +74,7 @@ public class Transition : MonoBehaviour {
         while (alpha > 0f)
         {
             alpha -= Time.deltaTime * fadeInSpeed;
-            Color newColor = new Color(0f, 0f, 0f, alpha) + originTranspColor;
-            black.color = newColor;
+            black.color = new Color(0f, 0f, 0f, alpha) + originTranspColor;
             timer2++;
             if (timer2 > 1000) break;
             yield return null;
